@@ -34,7 +34,7 @@ namespace Allebex
             Utils.saveComSettings(hCom);
             // Reconnects with the settings just stored. The main window shows the address only
             // after this.
-            Utils.createConnection(hCom);
+            Program.createConnection(hCom);
             Program.fWindow_Main.tool_textbox_modbus_id.Text = hCom.iAddress.ToString();
             Close();
         }

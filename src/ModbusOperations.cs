@@ -1,6 +1,7 @@
 using System;
 using System.IO.Ports;
 using System.Threading;
+using System.Windows.Forms;
 
 namespace Allebex
 {
@@ -69,7 +70,7 @@ namespace Allebex
                 sCurrentValues.Config_KoeffScale_Sensor = aReadedRegs[24];
                 //Регистры 26
                 sCurrentValues.Config_ADC_Lo = aReadedRegs[25];
-                sCurrentValues.Config_ADC_Lo = aReadedRegs[26];
+                sCurrentValues.Config_ADC_Hi = aReadedRegs[26];
                 sCurrentValues.Config_SensorType = aReadedRegs[27];
                 sCurrentValues.Config_Ky_Rn = aReadedRegs[28];
                 sCurrentValues.Config_Bias = aReadedRegs[29];
@@ -614,6 +615,52 @@ namespace Allebex
             }
         }
 
+        //Запись отмеченных в таблице широковещательной записи параметров (строки FormBroadcast.writeConfig_B)
+        public static void writeSelectedRegisters(Utils.structDgsConfig sCurrentValues, DataGridView dataGridView)
+        {
+            bool IsChecked(int rowIndex)
+            {
+                // Пустая ячейка - не отмечена
+                return dataGridView.Rows[rowIndex].Cells[2].Value != null && (bool)dataGridView.Rows[rowIndex].Cells[2].Value;
+            }
+
+            // Строки таблицы (две строки - оба поля одного регистра), регистр и значение
+            int[,] aRows = { { 4, 4, 7 }, { 5, 5, 8 }, { 6, 7, 9 }, { 8, 9, 10 }, { 13, 13, 11 }, { 11, 11, 13 },
+                             { 12, 12, 14 }, { 14, 14, 15 }, { 16, 16, 16 }, { 10, 10, 18 }, { 15, 15, 19 } };
+            ushort[] aValues = { sCurrentValues.Config_Limit1, sCurrentValues.Config_Limit2, sCurrentValues.Config_Histerezis,
+                                 sCurrentValues.Config_TimeLimit, sCurrentValues.Config_TimeReset, sCurrentValues.Config_Calib_Conc,
+                                 sCurrentValues.Config_Calib_MagnetConc, sCurrentValues.Config_Iout_Init, sCurrentValues.Config_Iout_Service,
+                                 sCurrentValues.Config_DeadZone, sCurrentValues.Config_KoeffScale };
+            try
+            {
+                Program.hConnection.OpenPort();//открытие порта
+                for (int i = 0; i < aValues.Length; i++)
+                {
+                    if (!IsChecked(aRows[i, 0]) || !IsChecked(aRows[i, 1]))
+                        continue;
+                    try
+                    {
+                        Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, (ushort)aRows[i, 2], aValues[i]);
+                    }
+                    catch (Exception ex)
+                    {
+                        if (Program.MODBUS_ADDRESS != BROADCAST_ADDRESS)
+                            throw;
+                    }
+                }
+                Program.hConnection.ClosePort();//закрытие порта
+            }
+            catch (Exception ex)
+            {
+                if (Program.MODBUS_ADDRESS != BROADCAST_ADDRESS)
+                    throw;
+            }
+            finally
+            {
+                Program.hConnection.ClosePort();//закрытие порта
+            }
+        }
+
         //Запись изменений в регистры конфигурации . Скорость и адреса
         public static void writeConnectValues(Utils.structDgsConfig sCurrentValues)
         {
@@ -649,10 +696,10 @@ namespace Allebex
                 try
                 {
                     aReadedRegs = new ushort[2];
-                    aReadedRegs[0] = sCurrentValues.Config_Serial_Lo;
-                    aReadedRegs[1] = sCurrentValues.Config_Serial_Hi;
-                    // Config_Serial_Lo goes to register 20 and Config_Serial_Hi to register 21,
-                    // followed by code 45216 in register 12.
+                    aReadedRegs[0] = sCurrentValues.Config_Serial_Hi;
+                    aReadedRegs[1] = sCurrentValues.Config_Serial_Lo;
+                    // Config_Serial_Hi goes to register 20 and Config_Serial_Lo to register 21,
+                    // where readConfigValues reads them, followed by code 45216 in register 12.
                     Modbus.WriteRegisters(Program.hConnection.Port, Program.MODBUS_ADDRESS, 20, aReadedRegs);
                 }
                 catch (Exception ex)
@@ -786,7 +833,7 @@ namespace Allebex
 
                 // Register 117 (unit mode) is written only for firmware from 1.0572 up to, but not
                 // including, 4.0.
-                if (fWareVersionFloat >= 1.05720 && fWareVersionFloat < 4.0 ) // добавляем контроль единиц измерения в  этом регистре 1057-2
+                if (fWareVersionFloat >= 1.05720f && fWareVersionFloat < 4.0 ) // добавляем контроль единиц измерения в  этом регистре 1057-2
                 {
                     aReadedRegs = new ushort[1];
                     aReadedRegs[0] = sCurrentValues.Config_Unit_Mode;

@@ -18,6 +18,14 @@ namespace Allebex
         public static byte MODBUS_ADDRESS = 1;   // Адрес Modbus
         public static uint DEVICE_DISABLE_FEATURES = 0u; // Маска "отключить возможности"
 
+        // Коды цветов сообщений printLog
+        public enum defColors
+        {
+            WARNING = 1,    // Оранжевый
+            FAILURE = 2,    // Красный
+            GOOD = 3,       // Синий
+        }
+
         // Основные структуры устройства
         public static Utils.structDgsConfig hDgsConfig = new Utils.structDgsConfig(1);         // Конфигурация устройства
         public static Utils.structSensorUsage hSensor = new Utils.structSensorUsage(1);     // Настройка датчика
