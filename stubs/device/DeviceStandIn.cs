@@ -4,11 +4,11 @@
 // function 3, 4, 6 and 16 from them, and changes them on writes. It does not
 // emulate the detector's insides (no measuring, no state machine).
 //
-// Usage: mono DeviceStandIn.exe PORT [ADDRESS [DATAFILE]]
+// Usage: mono DeviceStandIn.exe PORT ADDRESS DATAFILE (start.sh passes all three)
 //   PORT      device path of its pty end (opened with System.IO.Ports.SerialPort;
 //             run with LD_PRELOAD=ptyhelper.so so that Mono can open a pty)
-//   ADDRESS   slave address 1..247 (default 1)
-//   DATAFILE  start values (default: registers.txt next to the exe or in a parent folder)
+//   ADDRESS   slave address 1..247
+//   DATAFILE  start values (registers.txt, or the file given to start.sh -f)
 //
 // stdout: "ready PORT address=N" once listening, then one line per request seen:
 //   addr=1 fn=3 start=0 count=48
@@ -36,12 +36,12 @@ static class DeviceStandIn
 
     static int Main(string[] args)
     {
-        if (args.Length < 1 || args.Length > 3)
+        if (args.Length != 3)
         {
-            Console.Error.WriteLine("usage: DeviceStandIn.exe PORT [ADDRESS [DATAFILE]]");
+            Console.Error.WriteLine("usage: DeviceStandIn.exe PORT ADDRESS DATAFILE");
             return 2;
         }
-        if (args.Length >= 2 && (!int.TryParse(args[1], out address) || address < 1 || address > 247))
+        if (!int.TryParse(args[1], out address) || address < 1 || address > 247)
         {
             Console.Error.WriteLine("DeviceStandIn: bad slave address '" + args[1] + "' (1..247)");
             return 2;
@@ -52,7 +52,7 @@ static class DeviceStandIn
 
         try
         {
-            LoadData(args.Length >= 3 ? args[2] : FindDataFile());
+            LoadData(args[2]);
             port = new SerialPort(args[0], 9600, Parity.None, 8, StopBits.One);
             port.Handshake = Handshake.None;
             port.Open();
@@ -74,17 +74,6 @@ static class DeviceStandIn
             Console.Error.WriteLine("DeviceStandIn: stopped: " + e.Message);
         }
         return 0;
-    }
-
-    static string FindDataFile()
-    {
-        string dir = AppDomain.CurrentDomain.BaseDirectory;
-        for (int i = 0; i < 6 && dir != null; i++, dir = Path.GetDirectoryName(dir.TrimEnd('/', '\\')))
-        {
-            string f = Path.Combine(dir, "registers.txt");
-            if (File.Exists(f)) return f;
-        }
-        throw new FileNotFoundException("registers.txt not found; pass its path as third argument");
     }
 
     // Lines: "holding REG VALUE" or "input REG VALUE"; '#' starts a comment.
