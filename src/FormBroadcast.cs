@@ -13,7 +13,7 @@ namespace Allebex
         private Dictionary<string, string> data = new Dictionary<string, string>();
         private bool isHeaderCheckBoxAdded = false;
         private CheckBox headerCheckBox = new CheckBox();
-        public FormMainView.eAction CURRENT_ACTION_B = FormMainView.eAction.WAIT;
+        public volatile FormMainView.eAction CURRENT_ACTION_B = FormMainView.eAction.WAIT;
         BackgroundWorker backgroundWorker;
         private bool isHeaderCheckBoxChanging = false;
         public Utils.structDgsConfig _config_ForSave;
@@ -47,8 +47,9 @@ namespace Allebex
 
         private void DataGridView1_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
-            // Column 2 holds the checkboxes, and the header box is centred over it.
-            if (e.Column.Index == 2)
+            // Column 2 holds the checkboxes, and the header box is centred over it. Resizing
+            // columns 0 and 1 moves column 2 as well.
+            if (e.Column.Index <= 2)
             {
                 UpdateHeaderCheckBoxLocation();
             }
@@ -264,13 +265,13 @@ namespace Allebex
             Utils.structDgsConfig _config = new Utils.structDgsConfig(1);
 
             if (IsChecked(4)) //Порог 1
-                _config.Config_Limit1 = (ushort)(ParseValue(4) * scaleMultiplier);
+                _config.Config_Limit1 = (ushort)Math.Round(ParseValue(4) * scaleMultiplier);
 
             if (IsChecked(5)) //Порог 2
-                _config.Config_Limit2 = (ushort)(ParseValue(5) * scaleMultiplier);
+                _config.Config_Limit2 = (ushort)Math.Round(ParseValue(5) * scaleMultiplier);
 
             if (IsChecked(6) && IsChecked(7)) //Гистерезис 1 Гистерезис 2
-                _config.Config_Histerezis = BitOperations.BytesToShort((byte)((ParseValue(6) * scaleMultiplier)), (byte)(ParseValue(7) * scaleMultiplier));
+                _config.Config_Histerezis = BitOperations.BytesToShort((byte)Math.Round(ParseValue(6) * scaleMultiplier), (byte)Math.Round(ParseValue(7) * scaleMultiplier));
 
             if (IsChecked(8) && IsChecked(9)) //Задержка порога 1, с Задержка порога 2, с
                 _config.Config_TimeLimit = BitOperations.BytesToShort((byte)(ParseValue(8)), (byte)(ParseValue(9)));
@@ -282,19 +283,19 @@ namespace Allebex
                 _config.Config_Calib_Conc = (ushort)(ParseValue(11));
 
             if (IsChecked(12)) //Коэфф. магнитной корректировки
-                _config.Config_Calib_MagnetConc = (ushort)(ParseValue(12) * scaleDivisor);
+                _config.Config_Calib_MagnetConc = (ushort)Math.Round(ParseValue(12) * scaleDivisor);
 
             if (IsChecked(14)) //Ток инициализации
                 _config.Config_Iout_Init = (ushort)(ParseValue(14));
 
-            if (IsChecked(16)) //Ток сервиса
-                _config.Config_Iout_Service = (ushort)(ParseValue(16) * scaleMultiplier);
+            if (IsChecked(16)) //Точка привязки 20 мА
+                _config.Config_KoeffScale = (ushort)Math.Round(ParseValue(16) * scaleMultiplier);
 
             if (IsChecked(10)) //Зона нечувствительности
-                _config.Config_DeadZone = (ushort)(ParseValue(10) * scaleMultiplier);
+                _config.Config_DeadZone = (ushort)Math.Round(ParseValue(10) * scaleMultiplier);
 
-            if (IsChecked(15)) //Коэфф. масштабирования 
-                _config.Config_KoeffScale = (ushort)(ParseValue(15));
+            if (IsChecked(15)) //Ток при неисправности (ток сервиса)
+                _config.Config_Iout_Service = (ushort)(ParseValue(15));
 
             return _config;
         }
@@ -392,9 +393,10 @@ namespace Allebex
             }
             else
             {
-                // While IS_RUNNING is set, a click only clears the flag and sends nothing. The
-                // ticked values below are still recorded and reported.
+                // While IS_RUNNING is set, a click only clears the flag and sends nothing, so
+                // nothing is recorded or reported as saved.
                 Program.IS_RUNNING = false;
+                return;
             }
 
             for (int i = 0; i < dataGridView1.RowCount; i++)
@@ -492,6 +494,11 @@ namespace Allebex
             else if (e.Error != null)
             {
                 MessageBox.Show($"Ошибка: {e.Error.Message}", "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else if (CURRENT_ACTION_B == FormMainView.eAction.WRITE_PARAMS)
+            {
+                // Запись запрошена на последних проходах цикла: запускаем его снова
+                backgroundWorker.RunWorkerAsync();
             }
         }
 

@@ -583,9 +583,9 @@ namespace Allebex
         private void button_calib_stop_20ma_Click(object sender, EventArgs e)
         {
             ui_Lock();
-            Program.fWindow_Main.CURRENT_ACTION = FormMainView.eAction.CALIB_STOP_20mA;
             // The 20 mA reading entered by the operator goes out together with the stop request.
             Program.fWindow_Main.VALUE_CALIB = (float)numericUpDown_cal_20ma.Value;
+            Program.fWindow_Main.CURRENT_ACTION = FormMainView.eAction.CALIB_STOP_20mA;
         }
 
         private void button_calib_start_20ma_Click(object sender, EventArgs e)
@@ -737,13 +737,8 @@ namespace Allebex
 
         private void button_cancel_Click(object sender, EventArgs e)
         {
-            // A cancel is sent only when a step is in progress. Close then raises FormClosing,
-            // which checks CURRENT_ACTION again.
-            if (Program.fWindow_Main.CURRENT_ACTION != FormMainView.eAction.CALIB_OPEN)
-            {
-                Program.fWindow_Main.CURRENT_ACTION = FormMainView.eAction.CALIB_TEST_CANCEL;
-            }
-
+            // Close raises FormClosing, which asks for confirmation while a step is in progress and
+            // sends the cancel only when the operator confirms.
             Close();
         }
 

@@ -80,8 +80,9 @@ namespace Allebex
                 try
                 {
                     IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
-                    // Only the write timeout is set here. The wait for the slave's reply keeps the
-                    // transport's current read timeout.
+                    // The wait for the slave's reply uses the shared ReadTimeout, not a delay left
+                    // on the port by WriteRegisterWithDelay.
+                    master.Transport.ReadTimeout = Modbus.ReadTimeout;
                     master.Transport.WriteTimeout = Modbus.WriteTimeout;
                     master.Transport.Retries = Modbus.AttemptsModbus;
                     master.WriteMultipleRegisters(slaveAddress, startAddress, registers);
@@ -100,6 +101,7 @@ namespace Allebex
                 try
                 {
                     IModbusSerialMaster master = ModbusSerialMaster.CreateRtu(port);
+                    master.Transport.ReadTimeout = Modbus.ReadTimeout;
                     master.Transport.WriteTimeout = Modbus.WriteTimeout;
                     master.Transport.Retries = Modbus.AttemptsModbus;
                     master.WriteSingleRegister(slaveAddress, startAddress, register);

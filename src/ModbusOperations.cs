@@ -626,7 +626,7 @@ namespace Allebex
 
             // Строки таблицы (две строки - оба поля одного регистра), регистр и значение
             int[,] aRows = { { 4, 4, 7 }, { 5, 5, 8 }, { 6, 7, 9 }, { 8, 9, 10 }, { 13, 13, 11 }, { 11, 11, 13 },
-                             { 12, 12, 14 }, { 14, 14, 15 }, { 16, 16, 16 }, { 10, 10, 18 }, { 15, 15, 19 } };
+                             { 12, 12, 14 }, { 14, 14, 15 }, { 15, 15, 16 }, { 10, 10, 18 }, { 16, 16, 19 } };
             ushort[] aValues = { sCurrentValues.Config_Limit1, sCurrentValues.Config_Limit2, sCurrentValues.Config_Histerezis,
                                  sCurrentValues.Config_TimeLimit, sCurrentValues.Config_TimeReset, sCurrentValues.Config_Calib_Conc,
                                  sCurrentValues.Config_Calib_MagnetConc, sCurrentValues.Config_Iout_Init, sCurrentValues.Config_Iout_Service,

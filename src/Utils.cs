@@ -1321,8 +1321,8 @@ namespace Allebex
                         PortName = hComSettings.sName,       //Передаем выбранный порт
                         BaudRate = (int)hComSettings.iSpeed,         //Скорость порта 
                         DataBits = (int)hComSettings.iDatabits,            //Количество бит данных
-                        ReadTimeout = 1000,
-                        WriteTimeout = 1000,
+                        ReadTimeout = hComSettings.iTimeout_msec,
+                        WriteTimeout = hComSettings.iTimeout_msec,
                         Parity = (Parity)Enum.Parse(typeof(Parity), hComSettings.sParity),
                         StopBits = (StopBits)localsStopBit
                     }

@@ -80,12 +80,15 @@ namespace Allebex.Tests
                     grid.Rows[5].Cells[1].Value = "99";   // Порог 2, not ticked
                     grid.Rows[6].Cells[1].Value = "1";    // Гистерезис 1 ticked without Гистерезис 2
                     grid.Rows[6].Cells[2].Value = true;
+                    grid.Rows[15].Cells[1].Value = "3";   // Ток при неисправности: регистр 16
+                    grid.Rows[15].Cells[2].Value = true;
+                    grid.Rows[16].Cells[1].Value = "1000"; // Точка привязки 20 мА: регистр 19
+                    grid.Rows[16].Cells[2].Value = true;
 
                     Ui.AnswerMessageBoxes(() => Ui.Get<Button>(broadcast, "btnSaveSelected").PerformClick());
-                    Ui.WaitFor(() => device.Requests("addr=0 fn=6 start=12 values=0").Length > 0, 30000);
-                    Ui.Pump(1000);
+                    Ui.WaitFor(() => broadcast.CURRENT_ACTION_B == FormMainView.eAction.WAIT, 30000);
                     // A broadcast gets no reply, so each frame is sent once more before the error is swallowed
-                    Assert.Equal(new[] { "addr=0 fn=6 start=7 values=25", "addr=0 fn=6 start=11 values=30", "addr=0 fn=6 start=12 values=65156", "addr=0 fn=6 start=12 values=0" },
+                    Assert.Equal(new[] { "addr=0 fn=6 start=7 values=25", "addr=0 fn=6 start=11 values=30", "addr=0 fn=6 start=16 values=3", "addr=0 fn=6 start=19 values=1000", "addr=0 fn=6 start=12 values=65156", "addr=0 fn=6 start=12 values=0" },
                         device.Lines().Where(l => l.StartsWith("addr=")).Distinct().ToArray());
                     broadcast.Close();
                 }
