@@ -104,11 +104,11 @@ namespace Allebex
                 }
                 catch (Exception)
                 {
-                    // If registers 113 to 116 cannot be read, feature bits 0 and 2 are set instead
+                    // If registers 113 to 116 cannot be read, the DISABLE_20mA and DISABLE_HiRange bits are set instead
                     // of throwing, at every address. The configuration read above still counts as
                     // successful.
-                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, 0, 1);
-                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, 2, 1);
+                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, (int)Utils.eDisablesFields.DISABLE_20mA, 1);
+                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, (int)Utils.eDisablesFields.DISABLE_HiRange, 1);
                 }
                 // finally calls ClosePort again, so the port is closed on both the success and the
                 // failure path.
@@ -245,9 +245,9 @@ namespace Allebex
                 }
                 catch (Exception ex)
                 {
-                    // A failure in any of these three extra reads sets feature bit 1 and is never
+                    // A failure in any of these three extra reads sets the DISABLE_Conc_mg bit and is never
                     // rethrown. Values already assigned before the failing read are kept.
-                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, 1, 1);
+                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, (int)Utils.eDisablesFields.DISABLE_Conc_mg, 1);
                 }
                 finally
                 {
@@ -279,10 +279,10 @@ namespace Allebex
             }
             catch (Exception ex)
             {
-                // At a non-broadcast address, a failed read sets feature bit 3 instead of
+                // At a non-broadcast address, a failed read sets the DISABLE_Tables bit instead of
                 // throwing. The previous table stays in the struct.
                 if (Program.MODBUS_ADDRESS != BROADCAST_ADDRESS)
-                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, 3, 1);
+                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, (int)Utils.eDisablesFields.DISABLE_Tables, 1);
             }
             finally
             {
@@ -303,7 +303,7 @@ namespace Allebex
             catch (Exception ex)
             {
                 if (Program.MODBUS_ADDRESS != BROADCAST_ADDRESS)
-                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, 3, 1);
+                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, (int)Utils.eDisablesFields.DISABLE_Tables, 1);
             }
             finally
             {
@@ -324,7 +324,7 @@ namespace Allebex
             catch (Exception ex)
             {
                 if (Program.MODBUS_ADDRESS != BROADCAST_ADDRESS)
-                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, 3, 1);
+                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, (int)Utils.eDisablesFields.DISABLE_Tables, 1);
                
             }
             finally
@@ -345,10 +345,10 @@ namespace Allebex
                 Program.hConnection.OpenPort();//открытие порта
                 try
                 {
-                    // The table write is framed in register 12: code 64205, a 100 ms wait, the
+                    // The table write is framed in register 12: DEF_CODE_MODE_UNLOCK, a 100 ms wait, the
                     // block write, a table-specific code, a 400 ms wait, then 0 to clear the
-                    // command. writeThreshold also starts with 64205.
-                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, 64205);
+                    // command. writeThreshold also starts with DEF_CODE_MODE_UNLOCK.
+                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, (ushort)Utils.SecureCode.DEF_CODE_MODE_UNLOCK);
                 }
                 catch (Exception ex)
                 {
@@ -369,7 +369,7 @@ namespace Allebex
                 }
                 try
                 {
-                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, 15791);
+                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, (ushort)Utils.SecureCode.CODE_CALIB_tTAB_Z_SAVE);
                 }
                 catch (Exception ex)
                 {
@@ -408,7 +408,7 @@ namespace Allebex
                 Program.hConnection.OpenPort();//открытие порта
                 try
                 {
-                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, 64205);
+                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, (ushort)Utils.SecureCode.DEF_CODE_MODE_UNLOCK);
                 }
                 catch (Exception ex)
                 {
@@ -428,7 +428,7 @@ namespace Allebex
                 }
                 try
                 {
-                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, 15705);
+                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, (ushort)Utils.SecureCode.CODE_CALIB_tTAB_C_SAVE);
                 }
                 catch (Exception ex)
                 {
@@ -467,7 +467,7 @@ namespace Allebex
                 Program.hConnection.OpenPort();//открытие порта
                 try
                 {
-                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, 64205);
+                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, (ushort)Utils.SecureCode.DEF_CODE_MODE_UNLOCK);
                 }
                 catch (Exception ex)
                 {
@@ -488,7 +488,7 @@ namespace Allebex
                 }
                 try
                 {
-                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, 9480);
+                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, (ushort)Utils.SecureCode.CODE_LINEAR_ADD);
                 }
                 catch (Exception ex)
                 {
@@ -544,14 +544,12 @@ namespace Allebex
             {
                 Program.hConnection.OpenPort();//открытие порта
 
-                aReadedRegs = new ushort[2];
                 // The value argument must have at least 3 elements. Registers 366 and 367 fill
                 // value[0] and value[1], and register 256 fills value[2].
                 aReadedRegs = Modbus.ReadRegistersINPUT(Program.hConnection.Port, Program.MODBUS_ADDRESS, 366, 2);
                 value[0] = aReadedRegs[0];
                 value[1] = aReadedRegs[1];
 
-                aReadedRegs = new ushort[1];
                 aReadedRegs = Modbus.ReadRegistersINPUT(Program.hConnection.Port, Program.MODBUS_ADDRESS, 256, 1);
                 value[2] = aReadedRegs[0];
                 
@@ -560,9 +558,9 @@ namespace Allebex
             catch (Exception ex)
             {
                 // As with the table reads, errors never propagate from here. At a non-broadcast
-                // address they set feature bit 3.
+                // address they set the DISABLE_Tables bit.
                 if (Program.MODBUS_ADDRESS != BROADCAST_ADDRESS)
-                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, 3, 1);
+                    Program.DEVICE_DISABLE_FEATURES = BitOperations.setBit(Program.DEVICE_DISABLE_FEATURES, (int)Utils.eDisablesFields.DISABLE_Tables, 1);
             }
             finally
             {
@@ -699,7 +697,7 @@ namespace Allebex
                     aReadedRegs[0] = sCurrentValues.Config_Serial_Hi;
                     aReadedRegs[1] = sCurrentValues.Config_Serial_Lo;
                     // Config_Serial_Hi goes to register 20 and Config_Serial_Lo to register 21,
-                    // where readConfigValues reads them, followed by code 45216 in register 12.
+                    // where readConfigValues reads them, followed by CODE_SET_SERIAL_NUMBER in register 12.
                     Modbus.WriteRegisters(Program.hConnection.Port, Program.MODBUS_ADDRESS, 20, aReadedRegs);
                 }
                 catch (Exception ex)
@@ -711,7 +709,7 @@ namespace Allebex
                 {
                     // At the broadcast address, a failure here is already swallowed inside
                     // writeCodeToDevice.
-                    writeCodeToDevice(12, 45216);           //запись серийного номера
+                    writeCodeToDevice(12, (ushort)Utils.SecureCode.CODE_SET_SERIAL_NUMBER);           //запись серийного номера
                 }
                 catch (Exception ex)
                 {
@@ -737,7 +735,7 @@ namespace Allebex
 
                 // writeCodeToDevice closes the port when it returns, so the port is reopened below
                 // for the range writes.
-                writeCodeToDevice (12 , 64205);
+                writeCodeToDevice (12 , (ushort)Utils.SecureCode.DEF_CODE_MODE_UNLOCK);
                 System.Threading.Thread.Sleep(1000);
 
                 Program.hConnection.OpenPort();//открытие порта
@@ -752,7 +750,7 @@ namespace Allebex
                 
                 Program.hConnection.ClosePort();//закрытие порта
 
-                writeCodeToDevice(12, 29332);
+                writeCodeToDevice(12, (ushort)Utils.SecureCode.CODE_CALIB_SAVE);
 
                 System.Threading.Thread.Sleep(300);
             }
@@ -810,7 +808,7 @@ namespace Allebex
 
                 // Only firmware below 4.0 gets registers 113 to 116 written here; newer firmware
                 // skips them.
-                if (fWareVersionFloat < (float) 4.0 ) 
+                if (fWareVersionFloat < 4.0f ) 
                 {
                   aReadedRegs = new ushort[4];
                   // Each 32-bit value goes out low word first, matching how readConfigValues
@@ -886,7 +884,7 @@ namespace Allebex
                 {
                     // writeCodeToDevice opens and closes the port itself, so the port is closed
                     // after this call even though this method opened it.
-                    writeCodeToDevice(12, 29332);
+                    writeCodeToDevice(12, (ushort)Utils.SecureCode.CODE_CALIB_SAVE);
                 }
                 catch (Exception ex)
                 {
@@ -924,7 +922,7 @@ namespace Allebex
                 //  настройка концентрации калибровочного газа и запуск команды калибровки
                 try
                 {
-                    // Register 13 must hold the gas concentration before code 25796 is written to
+                    // Register 13 must hold the gas concentration before CODE_CALIB_GAS_CONC is written to
                     // register 12.
                     Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 13, sCurrentValues.Config_Calib_Conc);
                 }
@@ -940,7 +938,7 @@ namespace Allebex
 
                 try
                 {
-                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, 25796);
+                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, (ushort)Utils.SecureCode.CODE_CALIB_GAS_CONC);
                 }
                 catch (Exception ex)
                 {
@@ -952,7 +950,7 @@ namespace Allebex
                 System.Threading.Thread.Sleep(1000);
                 // The sensor type is the high byte of Input_Sensor_Type, taken from
                 // Program.hDgsConfig rather than from the parameter.
-                if (BitConverter.GetBytes(Program.hDgsConfig.Input_Sensor_Type)[1] == 5)
+                if (BitConverter.GetBytes(Program.hDgsConfig.Input_Sensor_Type)[1] == (int)Utils.eSensorType.Фид)
                 {
                     // для этого типа датчика задержка составляет 20 сек + Hold_PID_time_mes
                     System.Threading.Thread.Sleep(20000 + Program.hDgsConfig.Hold_PID_time_mes * 1000);
@@ -960,9 +958,9 @@ namespace Allebex
 
                 try
                 {
-                    // Code 29332 in register 12 is also written after the zero calibration and by
+                    // CODE_CALIB_SAVE in register 12 is also written after the zero calibration and by
                     // writeThreshold.
-                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, 29332);
+                    Modbus.WriteRegister(Program.hConnection.Port, Program.MODBUS_ADDRESS, 12, (ushort)Utils.SecureCode.CODE_CALIB_SAVE);
                 }
                 catch (Exception ex)
                 {
