@@ -77,10 +77,10 @@ namespace Allebex
                 case 0:
                     hColor = System.Drawing.Color.Black;
                     break;
-                case 1:
+                case (int)defColors.WARNING:
                     hColor = System.Drawing.Color.DarkOrange;
                     break;
-                case 2:
+                case (int)defColors.FAILURE:
                     hColor = System.Drawing.Color.DarkRed;
                     break;
                 default:
@@ -115,16 +115,15 @@ namespace Allebex
         /// </summary>
         public static bool createConnection(Utils.structComSettings hComSettings)
         {
-            int i_bits = 0;
-            // The codes follow the StopBits enum, where "1.5" is OnePointFive (3). Any other
-            // string gives None (0), which SerialPort rejects, so the catch below logs the error
-            // and returns false.
+            StopBits stopBits = StopBits.None;
+            // Any other string gives StopBits.None, which SerialPort rejects, so the catch below
+            // logs the error and returns false.
             switch (hComSettings.sSbits)
             {
-                case "1": { i_bits = 1; break; }
-                case "1.5": { i_bits = 3; break; }
-                case "2": { i_bits = 2; break; }
-                default: { i_bits = 0; break; }
+                case "1": { stopBits = StopBits.One; break; }
+                case "1.5": { stopBits = StopBits.OnePointFive; break; }
+                case "2": { stopBits = StopBits.Two; break; }
+                default: { stopBits = StopBits.None; break; }
             }
 
             // Создаем содинение
@@ -137,17 +136,17 @@ namespace Allebex
                     {
                         PortName = hComSettings.sName,          // Номер порта 
                         BaudRate = (int)hComSettings.iSpeed,     // Скорость порта
-                        DataBits = (int)hComSettings.iDatabits,  // Кол-во бит данных
-                        ReadTimeout = (int)hComSettings.iTimeout_msec, // Таймер 
-                        WriteTimeout = (int)hComSettings.iTimeout_msec, // Таймер 
+                        DataBits = hComSettings.iDatabits,  // Кол-во бит данных
+                        ReadTimeout = hComSettings.iTimeout_msec, // Таймер 
+                        WriteTimeout = hComSettings.iTimeout_msec, // Таймер 
                         Parity = (Parity)Enum.Parse(typeof(Parity), hComSettings.sParity), // Чётность 
-                        StopBits = (StopBits)i_bits                                         // Кол-во стоп-битов  
+                        StopBits = stopBits                                         // Кол-во стоп-битов  
                     }
                 };
             }
             catch (Exception ex)
             {
-                Program.printLog("Ошибка создания соединения: " + ex.Message, 2);
+                Program.printLog("Ошибка создания соединения: " + ex.Message, (int)defColors.FAILURE);
                 return false;
             }
 
@@ -182,9 +181,7 @@ namespace Allebex
             var linkTimeUtc = epoch.AddSeconds(secondsSince1970);
 
             var tz = target ?? TimeZoneInfo.Local;
-            var localTime = TimeZoneInfo.ConvertTimeFromUtc(linkTimeUtc, tz);
-
-            return localTime;
+            return TimeZoneInfo.ConvertTimeFromUtc(linkTimeUtc, tz);
         }
     }
 }

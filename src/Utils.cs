@@ -780,9 +780,7 @@ namespace Allebex
                     // The binder limits which types deserialization may create from the file. A
                     // stream that names any other type fails with a SerializationException.
                     bf.Binder = new PassportBinder();
-                    sPassport passport;
-                    passport = (sPassport)bf.Deserialize(s);
-                    return passport;
+                    return (sPassport)bf.Deserialize(s);
                 }
 
             }
@@ -959,8 +957,7 @@ namespace Allebex
                     array[i] = BitOperations.SwapUInt16(array[i]);
                 }
             }
-            byte[] bytearray;
-            bytearray = new byte[array.Length * 2];
+            byte[] bytearray = new byte[array.Length * 2];
             // BlockCopy copies each word in memory order, which is low byte first on x86. For
             // example, the word 0x0C43 gives the bytes 0x43 and then 0x0C, and decodes to "C₂".
             // When the swap above is on, the device word 0x430C gives the same text.
@@ -1042,8 +1039,7 @@ namespace Allebex
         {
             // No subscript mapping and no byte swap are done here. Bytes come out low byte first,
             // bytes above 127 become '?', and zero bytes stay in the string as '\0'.
-            byte[] bytearray;
-            bytearray = new byte[array.Length * 2];
+            byte[] bytearray = new byte[array.Length * 2];
             Buffer.BlockCopy(array, 0, bytearray, 0, bytearray.Length);
             return Encoding.ASCII.GetString(bytearray);
         }
@@ -1291,20 +1287,20 @@ namespace Allebex
             // "1", "1.5" and "2" are the only accepted strings. Anything else maps to
             // StopBits.None, which SerialPort rejects with an ArgumentOutOfRangeException. That
             // exception is caught below, so the method returns false.
-            int localsStopBit = 0;
+            StopBits stopBits = StopBits.None;
             switch (hComSettings.sSbits)
             {
                 case "1":
-                    localsStopBit = (int)StopBits.One;
+                    stopBits = StopBits.One;
                     break;
                 case "1.5":
-                    localsStopBit = (int)StopBits.OnePointFive;
+                    stopBits = StopBits.OnePointFive;
                     break;
                 case "2":
-                    localsStopBit = (int)StopBits.Two;
+                    stopBits = StopBits.Two;
                     break;
                 default:
-                    localsStopBit = (int)StopBits.None;
+                    stopBits = StopBits.None;
                     break;
             }
 
@@ -1320,11 +1316,11 @@ namespace Allebex
                     {
                         PortName = hComSettings.sName,       //Передаем выбранный порт
                         BaudRate = (int)hComSettings.iSpeed,         //Скорость порта 
-                        DataBits = (int)hComSettings.iDatabits,            //Количество бит данных
+                        DataBits = hComSettings.iDatabits,            //Количество бит данных
                         ReadTimeout = hComSettings.iTimeout_msec,
                         WriteTimeout = hComSettings.iTimeout_msec,
                         Parity = (Parity)Enum.Parse(typeof(Parity), hComSettings.sParity),
-                        StopBits = (StopBits)localsStopBit
+                        StopBits = stopBits
                     }
                 };
 
