@@ -240,7 +240,6 @@ namespace Allebex
             }
 
             float scaleMultiplier = 0;
-            float scaleDivisor = 0;
 
             // Bits 8–9 of Config_Settings pick the decimal scale: 0→1, 1→10, 2→100, 3→1000. With
             // setting 1, an entered 12,5 becomes 125 on the device. The mask and shift can only
@@ -258,8 +257,6 @@ namespace Allebex
                 default:
                     scaleMultiplier = 1; break;
             }
-
-            scaleDivisor = scaleMultiplier;
 
             // Fields whose rows are not ticked keep whatever this constructor sets.
             Utils.structDgsConfig _config = new Utils.structDgsConfig(1);
@@ -283,7 +280,7 @@ namespace Allebex
                 _config.Config_Calib_Conc = (ushort)(ParseValue(11));
 
             if (IsChecked(12)) //Коэфф. магнитной корректировки
-                _config.Config_Calib_MagnetConc = (ushort)Math.Round(ParseValue(12) * scaleDivisor);
+                _config.Config_Calib_MagnetConc = (ushort)Math.Round(ParseValue(12) * scaleMultiplier);
 
             if (IsChecked(14)) //Ток инициализации
                 _config.Config_Iout_Init = (ushort)(ParseValue(14));
@@ -310,19 +307,19 @@ namespace Allebex
                 // Применяем проверку числового ввода
                 if (new[] { 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16 }.Contains(rowIndex))
                 {
-                    if (e.Control is TextBox tbIntegerOnly)
+                    if (e.Control is TextBox tbNumber)
                     {
                         // The grid reuses one editing TextBox across cells. Removing the handler
                         // before adding it keeps it attached only once.
-                        tbIntegerOnly.KeyPress -= Tb_KeyPress; // Отписываем предыдущий
-                        tbIntegerOnly.KeyPress += Tb_KeyPress;
+                        tbNumber.KeyPress -= Tb_KeyPress; // Отписываем предыдущий
+                        tbNumber.KeyPress += Tb_KeyPress;
                     }
                 }
                 else
                 {
-                    if (e.Control is TextBox tbFloat)
+                    if (e.Control is TextBox tbText)
                     {
-                        tbFloat.KeyPress -= Tb_KeyPress; // Отписываем предыдущий
+                        tbText.KeyPress -= Tb_KeyPress; // Отписываем предыдущий
                     }
                 }
             }
@@ -461,7 +458,7 @@ namespace Allebex
                         {
                             // Modbus address 0 is the broadcast address, so every detector on the
                             // line takes the write and none replies.
-                            Program.MODBUS_ADDRESS = 0;
+                            Program.MODBUS_ADDRESS = ModbusOperations.BROADCAST_ADDRESS;
                             ModbusOperations.writeSelectedRegisters(_config_ForSave, dataGridView1);
                             // The code is written, held for 300 ms and then reset to 0. The fixed
                             // pauses space out the frames because broadcasts return no reply to

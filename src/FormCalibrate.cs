@@ -523,7 +523,7 @@ namespace Allebex
 
             // The raw reading is scaled with the same bit 8-9 rule as the constructor. Example:
             // raw 1234 in mode 2 gives 12.34.
-            _new_value = (float)((float)Program.hDgsConfig.Input_Sensor_Conc / round_factor);
+            _new_value = (float)(Program.hDgsConfig.Input_Sensor_Conc / round_factor);
 
             _currentx++;
 
